@@ -1,0 +1,11 @@
+using Common.Tools;
+
+namespace Monetization.Payments
+{
+    public interface IOffer
+    {
+        Products Product { get; }
+        decimal Price { get; }
+        Currency Currency { get; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Monetization.Payments
+{
+    public enum Products
+    {
+        Unset,
+        Fac_UnlimitedPack,
+        Fac_OneYearPack,
+        InternetVideosPackOneYear,
+        InternetVideosPackUnlimited,
+        AudioVideoPackOneYear,
+        AudioVideoPackUnlimited
+    }
+}

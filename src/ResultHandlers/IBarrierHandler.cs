@@ -1,0 +1,9 @@
+namespace Monetization.ResultHandlers
+{
+    public interface IBarrierHandler
+    {
+        void HandleAccept();
+        void HandleClose();
+        void HandleShown();
+    }
+}

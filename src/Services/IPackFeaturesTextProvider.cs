@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Monetization.Services
+{
+    public interface IPackFeaturesTextProvider
+    {
+        IEnumerable<string> Features { get; }
+    }
+}
