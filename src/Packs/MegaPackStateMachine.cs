@@ -4,7 +4,6 @@ namespace Monetization.Packs
     using Stateless;
     using Common.Tools;
     using Monetization.Payments;
-    using GAnalytics;
 
     /// <summary>
     /// Purchase dialog flow for one bundle: offer, payment page, key entry, success, then back to
@@ -152,7 +151,7 @@ namespace Monetization.Packs
         public void Fire(MegaPackStateMachineTrigger trigger, params object[] parameters)
         {
             var triggerWithParameters = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(triggerWithParameters, parameters);
+            _stateMachine.Fire<object>(triggerWithParameters, parameters);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ namespace Monetization.Packs
     using Stateless;
     using Common.Tools;
     using Monetization.Payments;
-    using GAnalytics;
 
     /// <summary>
     /// Like the MegaPack flow, but closing the first offer shows a discount offer instead of
@@ -191,7 +190,7 @@ namespace Monetization.Packs
         public void Fire(WebPackStateMachineTrigger trigger, params object[] parameters)
         {
             var triggerWithParameters = WrapTriggerWithParameters(trigger);
-            _stateMachine.Fire(triggerWithParameters, parameters);
+            _stateMachine.Fire<object>(triggerWithParameters, parameters);
         }
 
         private StateMachine<State, WebPackStateMachineTrigger>.TriggerWithParameters<object> WrapTriggerWithParameters(WebPackStateMachineTrigger trigger)

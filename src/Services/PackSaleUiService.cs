@@ -53,6 +53,7 @@ namespace Monetization.Services
         private void InitializeDiscountOfferViewModel(IOfferResultHandler offerHandler)
         {
             _containerViewModel.DiscountOfferViewModel = _packViewModelsFactory.CreateDiscountOfferViewModel();
+            if (_containerViewModel.DiscountOfferViewModel == null) return;
             _containerViewModel.DiscountOfferViewModel.OnPayPalButtonClicked += offerHandler.HandlePayWithPayPal;
             _containerViewModel.DiscountOfferViewModel.OnFastSpringButtonClicked += offerHandler.HandlePayWithFastSpring;
             _containerViewModel.DiscountOfferViewModel.OnAlreadyHaveKeyButtonClicked +=

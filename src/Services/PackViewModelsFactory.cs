@@ -45,8 +45,8 @@ namespace Monetization.Services
 
         public IDiscountOfferViewModel CreateDiscountOfferViewModel()
         {
-            // Without a discount offer factory this returns null, and PackSaleUiService would then
-            // throw when subscribing to the discount view model's events.
+            // Without a discount offer factory this returns null, and PackSaleUiService then leaves
+            // the discount screen unwired.
             return _discountOfferViewModelFactory?.CreateDiscountOfferViewModel();
         }
     }
