@@ -1,0 +1,9 @@
+using Common;
+
+namespace Example
+{
+    public class StagingEnvironment : IEnvironmentProvider
+    {
+        public ApplicationEnvironment GetEnvironment() => ApplicationEnvironment.Staging;
+    }
+}
