@@ -14,7 +14,6 @@ namespace Monetization.ViewModels
         private readonly IKeyValidationTextProvider _keyValidationTextProvider;
 
         private string _key = string.Empty;
-        private bool _isEnterKeyFieldDisabled;
         private KeyValidationResult _keyValidationResult;
         private string _validationMessage = string.Empty;
         private bool _canReactivate;
@@ -41,15 +40,7 @@ namespace Monetization.ViewModels
             }
         }
 
-        public bool IsEnterKeyFieldDisabled
-        {
-            get { return _isEnterKeyFieldDisabled; }
-            set
-            {
-                _isEnterKeyFieldDisabled = value;
-                OnPropertyChanged(nameof(IsEnterKeyFieldDisabled));
-            }
-        }
+        public bool IsEnterKeyFieldDisabled { get; set; }
 
         public KeyValidationResult KeyValidationResult
         {
@@ -57,7 +48,6 @@ namespace Monetization.ViewModels
             set
             {
                 _keyValidationResult = value;
-                OnPropertyChanged(nameof(KeyValidationResult));
                 ValidationMessage = GetValidationMessage(value);
                 CanReactivate = value.CanReactivate;
             }
