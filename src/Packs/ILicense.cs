@@ -1,7 +1,5 @@
 namespace Monetization.Packs
 {
-    using Monetization.Payments;
-    using Newtonsoft.Json.Linq;
     using Common.Tools;
     using Common.Tools.License;
 

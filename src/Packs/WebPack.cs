@@ -2,7 +2,6 @@ namespace Monetization.Packs
 {
     using Services;
     using Common.Tools.License;
-    using Monetization.Payments;
 
     /// <summary>
     /// Adds nothing to BasePack; it exists as its own type for the web bundle.

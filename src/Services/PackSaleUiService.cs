@@ -1,9 +1,7 @@
 using System;
-using Common;
 using Common.DravotoDialogs;
 using Common.Services.Interfaces;
 using Common.Tools;
-using Monetization.Resources;
 using Monetization.ResultHandlers;
 using Monetization.ViewModels;
 

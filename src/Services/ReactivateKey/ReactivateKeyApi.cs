@@ -1,8 +1,6 @@
 using System;
-using System.Text;
 using Common;
 using Common.Interfaces;
-using Common.Tools;
 using Monetization.Model;
 using Newtonsoft.Json;
 

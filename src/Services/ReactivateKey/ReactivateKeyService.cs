@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Analytics;
-using Common;
 using Common.DravotoDialogs;
 using Common.Tools;
 using Common.Tools.HashCalculators;
