@@ -7,7 +7,7 @@ namespace Monetization.Services
     public interface IPackSaleUiService
     {
         void InitializeViewModels(IOfferResultHandler offerHandler, IEnterKeyResultHandler enterKeyHandler);
-        void ShowBarrier(IBarrierViewModel barierViewModel, IBarrierHandler handler);
+        void ShowBarrier(IBarrierViewModel barrierViewModel, IBarrierHandler handler);
         void ShowOffer();
         void ShowDiscountOffer();
         void ShowEnterKey();

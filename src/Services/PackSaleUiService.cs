@@ -58,12 +58,12 @@ namespace Monetization.Services
                 offerHandler.HandleAlreadyHaveKey;
         }
 
-        public void ShowBarrier(IBarrierViewModel barierViewModel, IBarrierHandler handler)
+        public void ShowBarrier(IBarrierViewModel barrierViewModel, IBarrierHandler handler)
         {
             EnsureInitialized();
 
-            barierViewModel.AcceptOfferPressed += handler.HandleAccept;
-            barierViewModel.ClosePressed += handler.HandleClose;
+            barrierViewModel.AcceptOfferPressed += handler.HandleAccept;
+            barrierViewModel.ClosePressed += handler.HandleClose;
 
             // Hooked only around this navigation so that HandleShown fires for the barrier window
             // and not for later windows.
@@ -76,7 +76,7 @@ namespace Monetization.Services
 
             try
             {
-                _navigator.NavigateTo(barierViewModel);
+                _navigator.NavigateTo(barrierViewModel);
             }
             finally
             {
