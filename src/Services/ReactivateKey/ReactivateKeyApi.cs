@@ -42,17 +42,17 @@ namespace Monetization.Services.ReactivateKey
                     new Uri(string.Format("{0}/Reactivation/reactivate.php?key={1}&guid={2}",
                         ReactivationHostName, Uri.EscapeDataString(key), Uri.EscapeDataString(guid.ToLower())));
                 var response = _client.GetString(url);
-                var deserializeObject = JsonConvert.DeserializeObject<ReactivateResponse>(response);
+                var reactivateResponse = JsonConvert.DeserializeObject<ReactivateResponse>(response);
                 // An empty or literal null body deserializes to null, which is replaced by a
                 // failure response.
-                if (deserializeObject == null)
+                if (reactivateResponse == null)
                 {
-                    deserializeObject = new ReactivateResponse();
-                    deserializeObject.IsSuccess = false;
-                    deserializeObject.DaysBeforeNextActivation = -1;
-                    deserializeObject.Message = "Error in url responce!";
+                    reactivateResponse = new ReactivateResponse();
+                    reactivateResponse.IsSuccess = false;
+                    reactivateResponse.DaysBeforeNextActivation = -1;
+                    reactivateResponse.Message = "Error in url responce!";
                 }
-                return deserializeObject;
+                return reactivateResponse;
             }
             catch (Exception e)
             {

@@ -58,10 +58,10 @@ namespace Monetization.Services.ReactivateKey
                 // The next allowed date counts from today's local date, e.g. 3 days on the 10th
                 // gives the 13th, formatted as a short date in the UI culture.
                 var dateAfter = DateTime.Today.AddDays(response.DaysBeforeNextActivation);
-                var sb = string.Format(_packFormsTextProvider.ReactivationFailedText, dateAfter.Date.ToString("d",
+                var failedText = string.Format(_packFormsTextProvider.ReactivationFailedText, dateAfter.Date.ToString("d",
                     CultureInfo.CurrentUICulture));
                 _dravotoDialogShower.Show(_packFormsTextProvider.ReactivationFailedTitleText,
-                    sb,
+                    failedText,
                     DravotoDialogIcon.ERROR);
                 return false;
             }
