@@ -16,7 +16,7 @@ namespace Monetization.Packs
             {
                 // Dispatcher.Invoke blocks only the background thread until the UI thread has run
                 // the action.
-                Application.Current.Dispatcher.Invoke(new Action(action));
+                Application.Current.Dispatcher.Invoke(action);
             }).BeginInvoke(null, null);
         }
 
@@ -24,7 +24,7 @@ namespace Monetization.Packs
         {
             new Action<object>(p =>
             {
-                Application.Current.Dispatcher.Invoke(new Action<object>(action), p);
+                Application.Current.Dispatcher.Invoke(action, p);
             }).BeginInvoke(parameter, null, null);
         }
     }
